@@ -9,28 +9,28 @@ namespace IMUBIN {
         private const string SignClass = "\0\u0004\0+,-.";
 
         protected override void Go() {
-            string Runtext = runtext;
-            int Textend = runtextend;
-            int Textbeg = runtextpos;
-            int _runtextpos_ = Textbeg;
+            string text = runtext;
+            int textend = runtextend;
+            int start = runtextpos;
+            int pos = start;
             int[] signs = new int[3];
-            int[] numbers = new int[3];
+            int[] numberStarts = new int[3];
             int[] numberEnds = new int[3];
 
             /* literal "$PSMCS," */
-            if (Textend - _runtextpos_ < 7 || string.CompareOrdinal(Runtext, _runtextpos_, "$PSMCS,", 0, 7) != 0) return;
-            _runtextpos_ += 7;
+            if (textend - pos < 7 || string.CompareOrdinal(text, pos, "$PSMCS,", 0, 7) != 0) return;
+            pos += 7;
 
             /* three comma separated numbers */
             for (int i = 0; i < 3; i++) {
                 if (i > 0) {
-                    if (_runtextpos_ >= Textend || Runtext[_runtextpos_] != ',') return;
-                    _runtextpos_++;
+                    if (pos >= textend || text[pos] != ',') return;
+                    pos++;
                 }
                 // The number's start is taken before the optional sign, so the value group
                 // includes the sign.
-                if (!MatchNumber(Runtext, Textend, ref _runtextpos_, out signs[i], out numbers[i])) return;
-                numberEnds[i] = _runtextpos_;
+                if (!MatchNumber(text, textend, ref pos, out signs[i], out numberStarts[i])) return;
+                numberEnds[i] = pos;
             }
 
             /* record the groups once the whole match has succeeded */
@@ -38,12 +38,12 @@ namespace IMUBIN {
                 // Value i goes to group 2i+1 and its sign to 2i+2, so the second value is group 3
                 // and its sign group 4. A sign position of -1 leaves that sign group unmatched.
                 if (signs[i] >= 0) Capture(2 * i + 2, signs[i], signs[i] + 1);
-                Capture(2 * i + 1, numbers[i], numberEnds[i]);
+                Capture(2 * i + 1, numberStarts[i], numberEnds[i]);
             }
-            Capture(0, Textbeg, _runtextpos_);
+            Capture(0, start, pos);
 
             // The scan resumes after the matched text, so the next match cannot overlap this one.
-            runtextpos = _runtextpos_;
+            runtextpos = pos;
         }
 
         private static bool MatchNumber(string text, int textend, ref int pos, out int signpos, out int numberbeg) {
@@ -72,21 +72,21 @@ namespace IMUBIN {
         }
 
         protected override bool FindFirstChar() {
-            string runtext = this.runtext;
-            int Textend = runtextend;
+            string text = runtext;
+            int textend = runtextend;
             // The comma that closes the 7-character prefix is examined first. A match starting at
             // runtextpos would place it 6 characters later.
-            int Textbeg = runtextpos + 6;
+            int pos = runtextpos + 6;
 
-            while (Textbeg < Textend) {
-                char ch = runtext[Textbeg];
+            while (pos < textend) {
+                char ch = text[pos];
                 if (ch == ',') {
-                    if (runtext[Textbeg - 1] == 'S' && runtext[Textbeg - 2] == 'C' && runtext[Textbeg - 3] == 'M' && runtext[Textbeg - 4] == 'S' && runtext[Textbeg - 5] == 'P' && runtext[Textbeg - 6] == '$')
+                    if (text[pos - 1] == 'S' && text[pos - 2] == 'C' && text[pos - 3] == 'M' && text[pos - 4] == 'S' && text[pos - 5] == 'P' && text[pos - 6] == '$')
                     {
-                        runtextpos = Textbeg - 6;
+                        runtextpos = pos - 6;
                         return true;
                     }
-                    Textbeg += 1;
+                    pos += 1;
                     continue;
                 }
 
@@ -97,22 +97,22 @@ namespace IMUBIN {
                 switch (ch)
                 {
                     case '$':
-                        Textbeg += 6;
+                        pos += 6;
                         break;
                     case 'C':
-                        Textbeg += 2;
+                        pos += 2;
                         break;
                     case 'M':
-                        Textbeg += 3;
+                        pos += 3;
                         break;
                     case 'P':
-                        Textbeg += 5;
+                        pos += 5;
                         break;
                     case 'S':
-                        Textbeg += 1;
+                        pos += 1;
                         break;
                     default:
-                        Textbeg += 7;
+                        pos += 7;
                         break;
                 }
             }
