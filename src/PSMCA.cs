@@ -1,10 +1,5 @@
-using System.Runtime;
-#pragma warning disable 1591
-
 namespace IMUBIN {
-    using System.Security.Permissions;
     using System.Text.RegularExpressions;
-    using System.Diagnostics.CodeAnalysis;
 
     internal class PSMCARunner10 : RegexRunner {
         private const string Prefix = "$PSMCA,";
