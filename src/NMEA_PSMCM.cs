@@ -85,7 +85,7 @@ namespace IMUBIN
             // like "5" or ".5" fail. The two characters after '*' are matched but never checked.
             base.pattern = @"\$PSMCC,((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+),((-|\+){0,1}\d+\.\d+)\*..";
             base.roptions = RegexOptions.CultureInvariant | RegexOptions.Multiline;
-            base.factory = new IMUBIN.PSMCMFactory18();
+            base.factory = new PSMCMFactory18();
             // 25 slots are group 0 plus two groups for each of the twelve values (the number and
             // its sign). The values are in groups 1, 3, …, 23.
             base.capsize = 25;
